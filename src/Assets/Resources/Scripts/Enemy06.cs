@@ -1,0 +1,263 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class Enemy06 : EnemySystem {
+	private bool canAttack;
+
+	private int[,] map;
+
+	// Use this for initialization
+	void Start () {
+		format ("enemy06", 		// 名前→格納場所
+				15,					// レベル   
+				15,					// 攻撃力
+				10,				// 防御力
+				7,					// HP
+				0.95f,				// 敏捷さ
+				0.2f,				// クリティカル率
+				0.2f,				// 回避率
+				1.3f,				// クリティカルダメージ
+				15,					// 投擲攻撃
+				12,					// 投擲防御
+				85,					// 最大HP
+				this.transform.position,	// 位置
+				6);		// 識別番号
+
+		name = "Enemy06";
+		map = floorGenerator.Map;
+		canAttack = false;
+	}
+
+	public void Act ()
+	{
+		if (isPoison) Poison ();
+		if (!isExist) return;
+
+		switch (this.Condition) {
+			case 1 :
+				if (CanAssault ()) {
+					Assault ();
+				} else {
+					Move ();
+				}
+				break;
+			case 2 :
+				Sleep ();
+				break;
+			case 3 :
+				Paralysis ();
+				break;
+			default :
+				break;
+		}
+	}
+
+	private bool CanAssault ()	{
+		Vector3 target = player.Pos;
+		Vector3 maybe = new Vector3(0, 0, 0);
+
+		if (target == new Vector3 (Pos.x - 1, Pos.y, 0)) {
+			Direct = 0;
+		} else if (target == new Vector3 (Pos.x + 1, Pos.y, 0)) {
+			Direct = 1;
+		} else if (target == new Vector3 (Pos.x, Pos.y + 1, 0)) {
+			Direct = 2;
+		} else if (target == new Vector3 (Pos.x, Pos.y - 1, 0)) {
+			Direct = 3;
+		}
+
+		switch (Direct) {
+			case 0 :
+				maybe = new Vector3 (Pos.x - 1, Pos.y, 0);
+				break;
+			case 1 :
+				maybe = new Vector3 (Pos.x + 1, Pos.y, 0);
+				break;
+			case 2 :
+				maybe = new Vector3 (Pos.x, Pos.y + 1, 0);
+				break;
+			case 3 :
+				maybe = new Vector3 (Pos.x, Pos.y - 1, 0
+				                     );
+				break;
+		}
+
+		if (target == maybe) {
+			return true;
+		}
+
+		return false;
+	}
+
+	private void Assault () {
+		int r = (int)(100 - this.Dexterity * 100);
+		if ((r <= 0) || (Random.Range (0, 100) <= r)) {
+			logSystem.Enqueue (MyName + ":攻撃<color=red>失敗</color>", "Log");
+			return;
+		}
+
+		if (Random.Range (0, 8) == 5) {
+			logSystem.Enqueue (MyName + ":団子攻撃", "Log");
+			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
+			player.Damage (this.Attack * 3);
+			return;
+		}
+
+		r = (int)(player.Critical * 100);
+		if (Random.Range (0, 100) <= r) {
+			logSystem.Enqueue (MyName + ":<color=aqua>急所を狙った!</color>", "Log");
+			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
+			player.Damage ((int)(this.Attack * player.CriticalDamage));
+		} else {
+			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
+			player.Damage (this.Attack);
+		}
+	}
+
+	private void Move () {
+		Vector3 p = player.Pos;
+		Vector3 maybe = Pos;
+		int x = (int)Pos.x;
+		int y = (int)Pos.y;
+
+		if (map [(int)p.x, (int)p.y] == 1 || ((map [(int)p.x, (int)p.y] == 4) && (Mathf.Abs (p.x - Pos.x) <= 8
+			&& Mathf.Abs (p.y - Pos.y) <= 8))) {	// 道またはプレイヤーが視界内なら
+
+			int key = Random.Range (0, 2);	// 進める方向をランダムに決める
+			if (p.x == x)	key = 1;
+			else if (p.y == y) key = 0;
+
+			switch (key) {
+				case 0 :
+					if (p.x > x) {
+						if (map [x + 1, y] == 1 || map [x + 1, y] == 4) {
+							maybe.x++;
+							Direct = 1;	// 右
+						}
+					} else if (p.x < x) {
+						if (map [x - 1, y] == 1 || map [x - 1, y] == 4) {
+							maybe.x--;
+							Direct = 0;	// 左
+						}
+					}
+					break;
+				case 1 :
+					if (p.y > y) {
+						if (map [x, y + 1] == 1 || map [x, y + 1] == 4) {
+							maybe.y++;
+							Direct = 2;	// 上
+						}
+					} else if (p.y < y) {
+						if (map [x, y - 1] == 1 || map [x, y - 1] == 4) {
+							maybe.y--;
+							Direct = 3;	// 下
+						}
+					}
+					break;
+			}
+
+			if (countdown == 0) canAttack = true;
+
+			if (countdown != 0) {
+				countdown--;
+				SetCountdown ();
+			}
+		} else {
+			maybe = RandomMove (map);
+		}
+
+		while (CanMove (maybe)) {
+			maybe = RandomMove (map);
+		}
+
+		Pos = maybe;
+
+		if ((countdown == 0) && CanAssault () && canAttack && (player.Mode == 1)) {
+			StartCoroutine (MoveAndAttack (Pos));
+		} else {
+			StartCoroutine (SmoothMovement (Pos));
+		}
+	}
+
+	private Vector3 RandomMove(int[,] map) {
+		Vector3 maybe = Pos;
+		int x = (int)Pos.x;
+		int y = (int)Pos.y;
+		int random = Random.Range (0, 4);
+
+		switch (random) {
+			case 0 :
+				if (map [x - 1, y] == 1) {
+					maybe.x--;
+				}
+				break;
+			case 1 :
+				if (map [x + 1, y] == 1) {
+					maybe.x++;
+				}
+				break;
+			case 2 :
+				if (map [x, y + 1] == 1) {
+					maybe.y++;
+				}
+				break;
+			case 3 :
+				if (map [x, y - 1] == 1) {
+					maybe.y--;
+				}
+				break;
+		}
+		Direct = random;
+		return maybe;
+	}
+
+	protected IEnumerator MoveAndAttack (Vector3 end) {
+		Rigidbody2D rb2D = GetComponent <Rigidbody2D>();
+		float inverseMoveTime = 10f;
+		float sqrRemainingDistance = (transform.position - end).sqrMagnitude;
+
+		while(sqrRemainingDistance > float.Epsilon)	{
+			Vector3 newPosition = Vector3.MoveTowards (rb2D.position, end, 
+				inverseMoveTime * Time.deltaTime);
+			rb2D.MovePosition (newPosition);
+			sqrRemainingDistance = (transform.position - end).sqrMagnitude;
+
+			yield return null;
+		}
+		Assault ();
+		ResetCountdown ();
+		SetCountdown ();
+		canAttack = false;
+	}
+
+	void Sleep () {
+		sleepCount--;
+		this.Recover (1);
+		if (sleepCount == 0) {
+			logSystem.Enqueue (MyName + "眠りから覚めた", "Log");
+			Condition = 1;
+			transform.FindChild ("Number").GetComponent <SpriteRenderer> ().color = new Color32 (255, 0, 0, 255);
+		}
+	}
+
+	void Paralysis () {
+		paralysisCount--;
+		if (paralysisCount == 0) {
+			logSystem.Enqueue (MyName + "感覚が戻った", "Log");
+			Condition = 1;
+			transform.FindChild ("Number").GetComponent <SpriteRenderer> ().color = new Color32 (255, 0, 0, 255);
+		}
+	}
+
+	void Poison () {
+		poisonCount--;
+		if (poisonCount == 0) {
+			logSystem.Enqueue (MyName + "毒 完治", "Log");
+			isPoison = false;
+			transform.FindChild ("Number").GetComponent <SpriteRenderer> ().color = new Color32 (255, 0, 0, 255);
+		} else {
+			PeneDamage (Random.Range (1, 4));
+		}
+	}
+}

@@ -225,7 +225,7 @@ namespace Host
             new GameObject("System", typeof(PlayerExperienceSystem));
             new GameObject("MiniMapSystem", typeof(MiniMapSystem));
             new GameObject("Map");
-            GameObject player = new GameObject("Player", typeof(Player), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Animator));
+            GameObject player = new GameObject("Player", typeof(Player), typeof(SpriteRenderer), typeof(BoxCollider2D), typeof(Rigidbody2D), typeof(Animator), typeof(DamageAnimation));
             player.tag = "Player";
             player.GetComponent<BoxCollider2D>().isTrigger = true;
             GameObject mapCamera = new GameObject("MapCamera", typeof(Camera));
@@ -253,6 +253,28 @@ namespace Host
         void Update()
         {
             if (++frames == 12) gameObject.SendMessage("Delete");
+        }
+    }
+
+    // 被ダメージのアニメーションの代わり: トリガー"Damage"でBeforeDamage、半秒の終わりにAfterDamage
+    public class DamageAnimation : MonoBehaviour
+    {
+        private int frames = -1;
+
+        void Update()
+        {
+            Animator animator = GetComponent<Animator>();
+            if (animator.GetBool("Damage"))
+            {
+                animator.SetBool("Damage", false);
+                frames = 0;
+                gameObject.SendMessage("BeforeDamage");
+            }
+            else if (frames >= 0 && ++frames == 30)
+            {
+                frames = -1;
+                gameObject.SendMessage("AfterDamage");
+            }
         }
     }
 

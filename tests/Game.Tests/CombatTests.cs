@@ -104,18 +104,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EnemyKindsGrowWithTheFloorUntilAllTenAppear()
+        public void EnemyKindsGrowWithTheFloorAndAllTenAppearFrom35F()
         {
             Play.Start();
             EnemyManager manager = GameObject.Find("Manager").GetComponent<EnemyManager>();
             var first = new System.Collections.Generic.SortedSet<string>();
             var all = new System.Collections.Generic.HashSet<string>();
             for (int i = 0; i < 100; i++) first.Add(manager.GetResource().name);
-            for (int floor = 1; floor < GameManager.LastFloor; floor++)
-            {
-                Play.Manager.FloorCount = floor;
-                for (int i = 0; i < 30; i++) all.Add(manager.GetResource().name);
-            }
+            Play.Manager.FloorCount = 35;
+            for (int i = 0; i < 200; i++) all.Add(manager.GetResource().name);
             Assert.Equal(new[] { "Enemy01", "Enemy02", "Enemy03" }, first);
             Assert.Equal(10, all.Count);
         }

@@ -51,6 +51,23 @@ namespace Game.Tests
             Play.NoErrors();
         }
 
+        [Fact]
+        public void AStepOntoStairsThatEndsAHairShortStillDrawsHerAtHerNewPlace()
+        {
+            Play.Start();
+            // x=16から右への一歩は最後のフレームで階段のわずか手前に止まる
+            Vector3 from = new Vector3(16, 1, 0);
+            while (Play.Floor.Map[16, (int)from.y] != 1 || Play.Floor.Map[17, (int)from.y] != 1) from.y++;
+            Play.Player.Pos = from;
+            Play.Player.transform.position = from;
+            Play.Put("MapTile/Upstar", from + Play.Step(1), "Map");
+            Play.Keys("d");
+            Play.Keys("");
+            Assert.Equal(2, Play.Manager.FloorCount);
+            Assert.Equal(0f, (Play.Player.transform.position - Play.Player.Pos).sqrMagnitude);
+            Play.NoErrors();
+        }
+
         [Theory]
         [InlineData(4, "M", "ItemMerchant")]
         [InlineData(9, "M", "AcceMerchant")]

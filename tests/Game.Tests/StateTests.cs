@@ -27,6 +27,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHitShowsItsNumberAndWakesTheSleepingPlayer()
+        {
+            Play.Start();
+            Play.Player.BecomeAbnormalState("睡眠", 5);
+            Play.Player.PeneDamage(7);
+            Play.Keys("");
+            string screen = Play.Screen();
+            Assert.Contains("\n  7\n", screen);
+            Assert.Contains("目が覚めた", screen);
+            Assert.DoesNotContain("睡眠", screen);
+            Vector3 from = Play.Player.Pos;
+            Play.Keys(Play.Key(Play.OpenSide()));
+            Assert.NotEqual(from, Play.Player.Pos);
+            Play.NoErrors();
+        }
+
+        [Fact]
+        public void Hat07GuardsAgainstPoorAndHat08AgainstLoss()
+        {
+            foreach (string hat in new[] { "Hat07", "Hat08" })
+            {
+                Play.Start();
+                Play.Wear("Hat/" + hat);
+                Play.Player.BecomeAbnormalState("貧弱", 0);
+                Play.Player.BecomeAbnormalState("遺失", 0);
+                Assert.Equal(hat == "Hat08", Play.Player.IsPoor);
+                Assert.Equal(hat == "Hat07", Play.Player.IsLoss);
+            }
+            Play.NoErrors();
+        }
+
+        [Fact]
         public void PoisonHurtsEachActionAndHatsPreventConditions()
         {
             Play.Start();
@@ -91,8 +123,10 @@ namespace Game.Tests
             Assert.Contains("Game Over", screen);
             Assert.Contains("最終階 : 1", screen);
             Assert.Contains("総被ダメージ量 : 100", screen);
-            Play.Keys("d");
-            Assert.Equal(0, Play.Player.Mode);
+            Vector3 from = Play.Player.Pos;
+            Play.Keys(Play.Key(Play.OpenSide()) + " p");
+            Assert.Equal(from, Play.Player.Pos);
+            Assert.DoesNotContain("スキル", Play.Screen());
             Play.NoErrors();
         }
 
@@ -120,6 +154,20 @@ namespace Game.Tests
             string screen = Play.Screen();
             Assert.DoesNotContain("message2", screen);
             Assert.True(screen.IndexOf("message3") < screen.IndexOf("message7"));
+            Play.NoErrors();
+        }
+
+        [Fact]
+        public void MoreThanTenWaitingMessagesAllComeOut()
+        {
+            Play.Start(21, enemies: true);
+            Play.Carry("Item19");
+            Play.Keys("p s enter enter enter");
+            for (int i = 0; i < 10; i++) Play.Keys("");
+            Assert.Equal(5, Play.Screen().Split("は気絶した").Length - 1);
+            GameObject.Find("MainCanvas/LogSystem").GetComponent<LogSystem>().Enqueue("message", "Log");
+            Play.Keys("");
+            Assert.Contains("message", Play.Screen());
             Play.NoErrors();
         }
     }

@@ -46,7 +46,7 @@ public class LogSystem : MonoBehaviour {
             time += Time.deltaTime;    
         }
 
-        if (time > interval && sentence.Count > 0 && canLog) {
+        if (time >= interval && sentence.Count > 0 && canLog) {
             time = 0f;
             Dequeue();
 

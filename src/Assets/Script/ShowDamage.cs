@@ -17,7 +17,7 @@ public class ShowDamage : MonoBehaviour
     void Update()
     {
         time += Time.deltaTime;
-        if (time > 1f)
+        if (time > 1.5f)
         {
             Destroy(this.gameObject);
         }

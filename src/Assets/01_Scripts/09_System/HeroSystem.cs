@@ -707,7 +707,7 @@ public class HeroSystem : MonoBehaviour {
                 isUnselfish = true;
                 break;
             case "遺失":
-                if (acceManager.HasAccessory("Hat07"))
+                if (acceManager.HasAccessory("Hat08"))
                 {
                     return;
                 }
@@ -718,7 +718,7 @@ public class HeroSystem : MonoBehaviour {
                 isLoss = true;
                 break;
             case "貧弱":
-                if (acceManager.HasAccessory("Hat08"))
+                if (acceManager.HasAccessory("Hat07"))
                 {
                     return;
                 }

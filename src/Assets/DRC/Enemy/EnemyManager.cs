@@ -14,11 +14,11 @@ public class EnemyManager : MonoBehaviour
     }
 
     /// <summary>
-    /// フロアに合った敵を返す(10階ごとに強い種類へ入れ替わる)
+    /// フロアに合った敵を返す(階が上がるほど種類が増える)
     /// </summary>
     public GameObject GetResource()
     {
-        int kind = Random.Range(0, 3) + Mathf.Min(gameManager.FloorCount / 10 * 2, 7) + 1;
+        int kind = Random.Range(0, Mathf.Min(gameManager.FloorCount / 5 + 3, 10)) + 1;
         return Resources.Load("Enemy/Enemy" + kind.ToString("00")) as GameObject;
     }
 

@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour
         //階段に乗り切ってから次の階へ
         if (isUpstar)
         {
-            if (player.transform.position == player.Pos)
+            if ((player.transform.position - player.Pos).sqrMagnitude <= float.Epsilon)
             {
                 isUpstar = false;
                 NextFloor();

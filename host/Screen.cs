@@ -96,6 +96,8 @@ namespace Host
             foreach (Transform child in parent)
             {
                 if (!child.gameObject.activeSelf) continue;
+                // ログ欄は五行分: 送られて欄の下へ出ていく一番古いログは出さない
+                if (parent.name == "LogSystem" && child.localPosition.y < -4 * ((RectTransform)child).sizeDelta.y) continue;
                 Text text = child.GetComponent<Text>();
                 if (text != null && text.enabled && text.text != "" && Math.Abs(child.position.x - center) <= halfWidth)
                 {

@@ -163,7 +163,11 @@ namespace Game.Tests
             Play.Start(21, enemies: true);
             Play.Carry("Item19");
             Play.Keys("p s enter enter enter");
-            for (int i = 0; i < 10; i++) Play.Keys("");
+            for (int i = 0; i < 10; i++)
+            {
+                Play.Keys("");
+                Assert.InRange(Play.Screen().Split("は気絶した").Length - 1, 1, 5);
+            }
             Assert.Equal(5, Play.Screen().Split("は気絶した").Length - 1);
             GameObject.Find("MainCanvas/LogSystem").GetComponent<LogSystem>().Enqueue("message", "Log");
             Play.Keys("");

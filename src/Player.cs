@@ -566,6 +566,7 @@ public class Player : HeroSystem
 		if (key.enter ())
 		{
 			soundSE (Resources.Load ("Sound/SE/decision") as AudioClip);
+			Mode = 1;
 			mainCanvas.EffectSkill ();
 			mainCanvas.HideSkill ();
 		}

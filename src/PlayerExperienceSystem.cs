@@ -95,13 +95,13 @@ public class PlayerExperienceSystem : MonoBehaviour {
 		}
 
 		//得意レベルになるまでは搦手に弱い
-		if (player.Level >= 10 && player.Level < 20)
+		else if (player.Level >= 10 && player.Level < 20)
 		{
 			StatusUp (3, 3, 2, 1, 0, 0, 0.01f);
 		}
 
 		//素早いレベルになるまでは搦手にさらに弱い
-		if (player.Level >= 20 && player.Level < 30)
+		else if (player.Level >= 20 && player.Level < 30)
 		{
 			StatusUp (4, 4, 2, 1, 0, 0, 0.01f);
 		}

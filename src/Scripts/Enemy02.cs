@@ -82,17 +82,17 @@ public class Enemy02 : EnemySystem
 	{
 		//命中率
 		int odds = (int)(100 - Dexterity * 100);
-		if (odds <= 0 || Random.Range (0, 100) <= odds) {
+		if (odds > 0 && Random.Range (0, 100) <= odds) {
 			logSystem.Enqueue (MyName + ":攻撃<color=red>失敗</color>", "Log");
 			return;
 		}
 		
 		//クリティカル
-		odds = (int)(player.Critical * 100);
+		odds = (int)(Critical * 100);
 		if (Random.Range (0, 100) <= odds) {
 			logSystem.Enqueue (MyName + ":<color=aqua>急所を狙った!</color>", "Log");
 			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
-			player.Damage ((int)(Attack * player.CriticalDamage));
+			player.Damage ((int)(Attack * CriticalDamage));
 			return;
 		}
 		

@@ -88,9 +88,15 @@ namespace UnityEngine
             eulerAngles = eulerAngles + new Vector3(x, y, z);
         }
 
+        // Unityと同じく番号順に辿る: 途中で子を外すと次の子を飛ばす
         public IEnumerator GetEnumerator()
         {
-            return children.ToArray().GetEnumerator();
+            for (int i = 0; i < children.Count; i++) yield return children[i];
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
         }
     }
 

@@ -81,6 +81,10 @@ namespace Game.Tests
             Play.Keys("p enter enter");
             Assert.NotEqual(from, Play.Player.Pos);
             Assert.NotEqual(0, Play.Floor.Map[(int)Play.Player.Pos.x, (int)Play.Player.Pos.y]);
+
+            // 前に敵がいなくても選んだ後は歩ける
+            Play.Keys("p enter s enter");
+            Assert.Equal(1, Play.Player.Mode);
             Play.NoErrors();
         }
 

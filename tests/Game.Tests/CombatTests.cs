@@ -97,7 +97,7 @@ namespace Game.Tests
             experience.AddExp(next);
             Assert.Equal(2, Play.Player.Level);
             Assert.True(experience.GetNextExp() > next);
-            Assert.True(Play.Player.Attack > attack);
+            Assert.Equal(attack + 2, Play.Player.Attack);
             Play.Keys("");
             Assert.Contains("レベルアップ!</color> Lv.1 → Lv.2", Play.Screen());
             Play.NoErrors();

@@ -46,6 +46,7 @@ namespace Game.Tests
             Assert.Empty(Play.Player.Item);
             Assert.Contains("2F", Play.Screen());
             Assert.Equal(1, Play.Floor.Map[(int)Play.Player.Pos.x, (int)Play.Player.Pos.y]);
+            Assert.Equal(1, GameObject.Find("MiniMapSystem").transform.childCount);
             Play.Keys("");
             Assert.Contains("薬草を落とした", Play.Screen());
             Play.NoErrors();

@@ -66,6 +66,8 @@ namespace Game.Tests
             int d = Play.OpenSide();
             Play.Keys(Play.Key(d) + " " + Play.Key(d ^ 1));
             Assert.True(Play.Player.Hp < 100);
+            Play.Player.RemoveAbnormalState("毒");
+            Assert.False(GameObject.Find("MainCanvas/Condition").GetComponent<Animator>().GetBool("IsAbnormal"));
 
             Play.Wear("Hat/Hat02");
             Play.Player.BecomeAbnormalState("睡眠", 5);

@@ -54,7 +54,7 @@ public class AcceManager : MonoBehaviour {
 		DeleteComponent (mainCanvas.accessory [listNumber], mainCanvas.accessory [listNumber].name);
 
 		Color imageColor = mainCanvas.accessory [listNumber].GetComponent <Image>().color;
-		imageColor.a = 42;
+		imageColor.a = 42f / 255f;
 		mainCanvas.accessory [listNumber].GetComponent <Image> ().color = imageColor;
 		mainCanvas.accessory [listNumber].GetComponent <Image> ().sprite = null;
 

@@ -619,7 +619,7 @@ public class FloorGenerator : RoomInfomation
                     case 1:
                         if (loadCount + 1 != roomInfo.Count)
                         {
-                            if (this.roomInfo[loadCount + 1].area.left == this.roomInfo[loadCount - 1].area.right)
+                            if (loadCount + 2 < roomInfo.Count && this.roomInfo[loadCount + 1].area.left == this.roomInfo[loadCount - 1].area.right)
                             {
                                 for (int i = this.roomInfo[loadCount - 1].room.bottom; i < this.roomInfo[loadCount - 1].area.bottom; i++)
                                 {
@@ -679,7 +679,7 @@ public class FloorGenerator : RoomInfomation
 
                         if (loadCount != 0 && loadCount + 1 != roomInfo.Count)
                         {
-                            if (this.roomInfo[loadCount + 1].area.left == this.roomInfo[loadCount - 1].area.right)
+                            if (loadCount + 2 < roomInfo.Count && this.roomInfo[loadCount + 1].area.left == this.roomInfo[loadCount - 1].area.right)
                             {
                                 this.lord1 = UnityEngine.Random.Range(this.roomInfo[loadCount - 1].room.top, this.roomInfo[loadCount - 1].room.bottom);
                                 for (int i = this.roomInfo[loadCount - 1].room.right; i < this.roomInfo[loadCount - 1].area.right; i++)

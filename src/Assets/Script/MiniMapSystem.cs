@@ -22,9 +22,10 @@ public class MiniMapSystem : MonoBehaviour
         mapCamera = GameObject.Find("Player/MapCamera").GetComponent<Camera>();
         miniMapLayer = LayerMask.NameToLayer("MiniMap");
 
-        //同じフレームで記録し直せるように外してから消す
-        foreach (Transform t in transform)
+        //同じフレームで記録し直せるように外してから消す(外すと番号がずれるので後ろから)
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
+            Transform t = transform.GetChild(i);
             t.SetParent(null);
             Destroy(t.gameObject);
         }

@@ -429,7 +429,7 @@ public class HeroSystem : MonoBehaviour {
             return;
         }else
         {
-            if(Random.Range(0, 100) <= eva)
+            if(Random.Range(0, 100) < eva)
             {
                 logSystem.Enqueue("<color=lime>回避</color>成功", "Log");
                 return;
@@ -897,8 +897,6 @@ public class HeroSystem : MonoBehaviour {
                 break;
 
         }
-
-        mainCanvasManager.SetCondition(type);
     }
 
 

@@ -65,7 +65,7 @@ public class Enemy09 : EnemySystem
     {
         int distance = (int)(100.0f - Dexterity * 100.0f);
 
-        if (distance <= 0 || Random.Range(0, 100) <= distance)
+        if (distance > 0 && Random.Range(0, 100) <= distance)
         {
             logSystem.Enqueue(MyName + ":攻撃<color=red>失敗</color>", "Log");
             return;
@@ -92,12 +92,12 @@ public class Enemy09 : EnemySystem
             }
             else
             {
-                distance = (int)(player.Critical * 100.0f);
+                distance = (int)(Critical * 100.0f);
                 if (Random.Range(0, 100) <= distance)
                 {
                     logSystem.Enqueue(MyName + ":<color=aqua>急所を狙った!</color>", "Log");
                     soundSE((AudioClip)Resources.Load("Sound/SE/enemy_attack"));
-                    player.Damage((int)(Attack * player.CriticalDamage));
+                    player.Damage((int)(Attack * CriticalDamage));
                 }
                 else
                 {

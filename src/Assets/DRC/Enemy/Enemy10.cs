@@ -63,18 +63,18 @@ public class Enemy10 : EnemySystem
     {
         int distance = (int)(100.0f - Dexterity * 100.0f);
 
-        if (distance <= 0 || Random.Range(0, 100) <= distance)
+        if (distance > 0 && Random.Range(0, 100) <= distance)
         {
             logSystem.Enqueue(MyName + ":攻撃<color=red>失敗</color>", "Log");
             return;
         }
 
-        distance = (int)(player.Critical * 100.0f);
+        distance = (int)(Critical * 100.0f);
         if (Random.Range(0, 100) <= distance)
         {
             logSystem.Enqueue(MyName + ":<color=aqua>急所を狙った!</color>", "Log");
             soundSE((AudioClip)Resources.Load("Sound/SE/enemy_attack"));
-            player.Damage((int)(Attack * player.CriticalDamage));
+            player.Damage((int)(Attack * CriticalDamage));
         }
         else
         {

@@ -92,7 +92,7 @@ public class Enemy07 : EnemySystem {
 
 	private void Assault () {
 		int r = (int)(100 - this.Dexterity * 100);
-		if ((r <= 0) || (Random.Range (0, 100) <= r)) {
+		if ((r > 0) && (Random.Range (0, 100) <= r)) {
 			logSystem.Enqueue (MyName + ":攻撃<color=red>失敗</color>", "Log");
 			return;
 		}
@@ -110,11 +110,11 @@ public class Enemy07 : EnemySystem {
 			return;
 		}
 
-		r = (int)(player.Critical * 100);
+		r = (int)(this.Critical * 100);
 		if (Random.Range (0, 100) <= r) {
 			logSystem.Enqueue (MyName + ":<color=aqua>急所を狙った!</color>", "Log");
 			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
-			player.Damage ((int)(this.Attack * player.CriticalDamage));
+			player.Damage ((int)(this.Attack * this.CriticalDamage));
 		} else {
 			soundSE ((AudioClip)Resources.Load ("Sound/SE/enemy_attack"));
 			player.Damage (this.Attack);

@@ -55,7 +55,7 @@ public abstract class WeaponSystem : MonoBehaviour {
 		}
 
 		r = (int)(player.Critical * 100);
-		if(Random.Range(0, 100) <= r ) {
+		if(Random.Range(0, 100) < r ) {
 			logSystem.Enqueue("<color=aqua>急所を狙った!</color>", "Log");
 			enemyManager.Damage(enemy, (int)(value * player.CriticalDamage));
 			return;

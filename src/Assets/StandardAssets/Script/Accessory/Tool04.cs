@@ -44,7 +44,7 @@ public class Tool04 : AcceSystem {
             pos = new Vector2(x, y);
             hit2d = Physics2D.Raycast(pos, new Vector2(0, 0), 1, layerMask);
             if (hit2d.collider) {
-                if ((int)player.Pos.x != x && (int)player.Pos.y != y) {
+                if ((int)player.Pos.x != x || (int)player.Pos.y != y) {
                     break;
                 }
             }

@@ -68,7 +68,7 @@ public class Tool07 : AcceSystem {
                 enemyPos.y = Random.Range(floorGenerator.RoomInfo[width].room.top, floorGenerator.RoomInfo[width].room.bottom);
 
                 hit2d = Physics2D.Raycast(enemyPos, pos, 1, layerMask);
-                if (hit2d.collider) {
+                if (hit2d.collider && !Physics2D.Raycast(enemyPos, pos, 1, 1 << 13).collider && (Vector3)enemyPos != player.Pos) {
                     break;
                 }
             }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,7 +12,6 @@ public class Player : HeroSystem
 	private MiniMapSystem miniMapSystem;
 	private float time;
 	private bool isYes = true;
-	private static Dictionary<string, int> itemBinding;
 
 	//アクション可能
 	public void TrueIsAction()

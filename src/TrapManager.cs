@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class TrapManager : MonoBehaviour {
 
-	public TrapManager()
-	{
-		
-	}
-		
 	//ランダムなプレハブを返す
 	public GameObject GetRandomResource()
 	{

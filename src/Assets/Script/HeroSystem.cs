@@ -95,16 +95,6 @@ public class HeroSystem : MonoBehaviour {
 
     private int mode;
 
-    private static Dictionary<string, int> bf;
-    private static Dictionary<string, int> bg;
-
-
-	////////////////////////////
-	// HeroSystemの作成
-	public HeroSystem()
-    {
-    }
-
     //パラメータ設定
     public void format(string name, int hp, int maxHp, int attack, int defense, float dexterity, float evasion, float critical, int luckNum)
     {

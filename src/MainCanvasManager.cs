@@ -378,10 +378,10 @@ public class MainCanvasManager : MonoBehaviour
 		Destroy (item[currentItem]);
 		item.RemoveAt (currentItem);
 		GameObject loadItem = (GameObject)Resources.Load("GUI/Item");
-		GameObject o = (GameObject)Instantiate(loadItem, new Vector3(0,-item.Count*60,0),Quaternion.identity);
-		o.name = "Item(Not)";
-		item.Add (o);
-		o.transform.SetParent (GameObject.Find ("MainCanvas/ItemSet").transform);
+		GameObject emptyItem = (GameObject)Instantiate(loadItem, new Vector3(0,-item.Count*60,0),Quaternion.identity);
+		emptyItem.name = "Item(Not)";
+		item.Add (emptyItem);
+		emptyItem.transform.SetParent (GameObject.Find ("MainCanvas/ItemSet").transform);
 		Debug.Log ("ItemNum:" + item.Count );
 		item [item.Count - 1].transform.localPosition = new Vector3 (0, -(item.Count - 1) * 60, 0);
 		item [item.Count - 1].transform.localScale = new Vector3 (1, 1, 1);

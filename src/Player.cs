@@ -69,15 +69,15 @@ public class Player : HeroSystem
 			break;
 
 		case 2: 				// アイテム確認中
-			int b = IsPickUpItem ();
-			if (b == 0)
+			int itemAnswer = IsPickUpItem ();
+			if (itemAnswer == 0)
             {
 				mainCanvas.FinishQuestion ();
 				Mode = 1;
 				isYes = true;
 				isAction = true;
 			}
-			if (b == 1)
+			if (itemAnswer == 1)
 			{
 				mainCanvas.FinishQuestion ();
 				itemManager.PickUp ();
@@ -96,15 +96,15 @@ public class Player : HeroSystem
 			ChoiseItem ();
 			break;
 		case 6: 				// アクセサリ確認中
-			int a = IsPickUpAccessory ();
-			if (a == 0)
+			int accessoryAnswer = IsPickUpAccessory ();
+			if (accessoryAnswer == 0)
             {
 				mainCanvas.FinishQuestion ();
 				Mode = 1;
 				isYes = true;
 				isAction = true;
 			}
-			if (a == 1)
+			if (accessoryAnswer == 1)
 			{
 				if (Accessory.Count < MaxAccessory)
 				{

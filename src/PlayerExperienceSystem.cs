@@ -45,15 +45,15 @@ public class PlayerExperienceSystem : MonoBehaviour {
 		{
 			addrate += 0.1f;
 		}
-		int tmp = (int)(exp * addrate);
+		int gainedExp = (int)(exp * addrate);
 		//トレーニング中は動作を鈍らせるので経験値を得る量を半分にする
 		if (player.IsTraining) 
 		{
-			tmp = (int)(exp * addrate * 0.5);
+			gainedExp = (int)(exp * addrate * 0.5);
 		}
 
 		//経験値を追加
-		player.Experience += tmp;
+		player.Experience += gainedExp;
 
 		while (player.Experience >= nextExp) 
 		{

@@ -45,17 +45,17 @@ public class Enemy01 : EnemySystem
 	//プレイヤーが敵の方向を向いているか判定
 	bool CanAssault ()
 	{
-		Vector3 player = this.player.Pos;
+		Vector3 playerPos = this.player.Pos;
 		Vector3 pos = new Vector3 (0, 0, 0);
 
 		//プレイヤーが敵の方向を向いているかの判定
-		if (player == new Vector3 (Pos.x - 1, Pos.y, 0))
+		if (playerPos == new Vector3 (Pos.x - 1, Pos.y, 0))
 			Direct = 0;
-		else if (player == new Vector3 (Pos.x + 1, Pos.y, 0))
+		else if (playerPos == new Vector3 (Pos.x + 1, Pos.y, 0))
 			Direct = 1;
-		else if (player == new Vector3 (Pos.x, Pos.y + 1, 0))
+		else if (playerPos == new Vector3 (Pos.x, Pos.y + 1, 0))
 			Direct = 2;
-		else if (player == new Vector3 (Pos.x, Pos.y - 1, 0))
+		else if (playerPos == new Vector3 (Pos.x, Pos.y - 1, 0))
 			Direct = 3;
 
 		switch (Direct) {
@@ -74,7 +74,7 @@ public class Enemy01 : EnemySystem
 		}
 
 		//プレイヤーが上下左右どれかの位置に存在して敵が方向が向いている
-		if (player == pos)
+		if (playerPos == pos)
 			return true;
 		return false;
 	}
@@ -132,29 +132,29 @@ public class Enemy01 : EnemySystem
 
 	void Move ()
 	{
-		Vector3 player = this.player.Pos;
+		Vector3 playerPos = this.player.Pos;
 		Vector3 pos = Pos; //敵の現在のポジション
 		int x = (int)Pos.x;
 		int y = (int)Pos.y;
 
 		//プレイヤーが床にいるか ||  沸きと床が同座標 && 沸きから10マス以内にプレイヤーがいる
-		if (map [(int)player.x, (int)player.y] == 1 ||
-		    map [(int)player.x, (int)player.y] == 4 && Mathf.Abs (player.x - Pos.x) <= 10 && Mathf.Abs (player.y - Pos.y) <= 10) {
+		if (map [(int)playerPos.x, (int)playerPos.y] == 1 ||
+		    map [(int)playerPos.x, (int)playerPos.y] == 4 && Mathf.Abs (playerPos.x - Pos.x) <= 10 && Mathf.Abs (playerPos.y - Pos.y) <= 10) {
 			int value = Random.Range (0, 2);
-			if (player.x == x)
+			if (playerPos.x == x)
 				value = 1;
-			else if (player.y == y)
+			else if (playerPos.y == y)
 				value = 0;
 
 			//valueが0の時はx軸方向のみ1歩進む,1の時はy軸方向のみ進む
 			switch (value) {
 			case 0:	
-				if (player.x > x) {
+				if (playerPos.x > x) {
 					if (map [x + 1, y] == 1 || map [x + 1, y] == 4) {
 						pos.x++;
 						Direct = 1;
 					}
-				} else if (player.x < x) {
+				} else if (playerPos.x < x) {
 					if (map [x - 1, y] == 1 || map [x - 1, y] == 4) {
 						pos.x--;
 						Direct = 0;
@@ -162,12 +162,12 @@ public class Enemy01 : EnemySystem
 				}
 				break;
 			case 1:
-				if (player.y > y) {
+				if (playerPos.y > y) {
 					if (map [x, y + 1] == 1 || map [x, y + 1] == 4) {
 						pos.y++;
 						Direct = 2;
 					}
-				} else if (player.y < y) {
+				} else if (playerPos.y < y) {
 					if (map [x, y - 1] == 1 || map [x, y - 1] == 4) {
 						pos.y--;
 						Direct = 3;

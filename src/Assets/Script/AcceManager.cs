@@ -941,13 +941,13 @@ public class AcceManager : MonoBehaviour {
 	}
 
 	public int HasAccessoryNumber(string acceName){
-		int itself = 0;
+		int count = 0;
 		for (int i = 0; i < player.Accessory.Count; i++) {
 			if (player.Accessory[i] == acceName) {
-				itself++;
+				count++;
 			}
 		}
 
-		return itself;
+		return count;
 	}
 }

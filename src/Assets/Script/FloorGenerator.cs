@@ -396,10 +396,10 @@ public class FloorGenerator : RoomInfomation
         else
         {
             // 垂直
-            int _div = UnityEngine.Random.Range(2 * RmInfo.area.Width / 5, 3 * RmInfo.area.Width / 5);
+            int div = UnityEngine.Random.Range(2 * RmInfo.area.Width / 5, 3 * RmInfo.area.Width / 5);
 
-            RmInfo.area.left += _div;
-            roomInfo[roomInfo.Count - 1].area.right = roomInfo[roomInfo.Count - 1].area.left + _div;
+            RmInfo.area.left += div;
+            roomInfo[roomInfo.Count - 1].area.right = roomInfo[roomInfo.Count - 1].area.left + div;
         }
 
         if (!this.FinishJudge02(RmInfo))
@@ -427,21 +427,20 @@ public class FloorGenerator : RoomInfomation
     /// <returns>終了ならtrue</returns>
     public Boolean FinishJudge02(RoomInfomation RmInfo)
     {
-        int i = 1;
-        bool b = false;
+        bool isFinish = false;
 
         //　部屋が小さすぎたら
-        if (this.roomInfo[roomInfo.Count - i].area.Width < 9 || this.roomInfo[roomInfo.Count - i].area.Height < 9)
+        if (this.roomInfo[roomInfo.Count - 1].area.Width < 9 || this.roomInfo[roomInfo.Count - 1].area.Height < 9)
         {
-            b = true;
+            isFinish = true;
         }
         //　エリアが小さすぎたら
         if (RmInfo.area.Width < 9 || RmInfo.area.Height < 9)
         {
-            b = true;
+            isFinish = true;
         }
 
-        return b;
+        return isFinish;
     }
 
     public void MakeRoom01()
@@ -524,64 +523,64 @@ public class FloorGenerator : RoomInfomation
 
     public void MakeLord01()
     {
-        int drow = 0;
+        int columnOffset = 0;
 
         // 一つ目の列
         for (int i = 0; i < this.height / divide01y; i++)
         {
             for (int j = 0; j < this.width / divide01x - 1; j++)
             {
-                int a = this.height / divide01y;
+                int areasPerColumn = this.height / divide01y;
 
-                this.lord1 = UnityEngine.Random.Range(this.roomInfo[i + drow].room.top, this.roomInfo[i + drow].room.bottom);
-                for (int k = this.roomInfo[i + drow].room.right; k < this.roomInfo[i + drow].area.right; k++)
+                this.lord1 = UnityEngine.Random.Range(this.roomInfo[i + columnOffset].room.top, this.roomInfo[i + columnOffset].room.bottom);
+                for (int k = this.roomInfo[i + columnOffset].room.right; k < this.roomInfo[i + columnOffset].area.right; k++)
                 {
                     this.map[k, lord1] = 2;
                 }
-                this.lord2 = UnityEngine.Random.Range(this.roomInfo[i + drow + a].room.top, this.roomInfo[i + drow + a].room.bottom);
-                for (int k = this.roomInfo[i + drow + a].area.left; k < this.roomInfo[i + drow + a].room.left; k++)
+                this.lord2 = UnityEngine.Random.Range(this.roomInfo[i + columnOffset + areasPerColumn].room.top, this.roomInfo[i + columnOffset + areasPerColumn].room.bottom);
+                for (int k = this.roomInfo[i + columnOffset + areasPerColumn].area.left; k < this.roomInfo[i + columnOffset + areasPerColumn].room.left; k++)
                 {
                     this.map[k, lord2] = 2;
                 }
                 for (int k = Mathf.Min(this.lord1, this.lord2); k <= Mathf.Max(this.lord1, this.lord2); k++)
                 {
-                    this.map[this.roomInfo[i + drow].area.right, k] = 2;
+                    this.map[this.roomInfo[i + columnOffset].area.right, k] = 2;
                 }
 
-                drow = drow + a;
+                columnOffset = columnOffset + areasPerColumn;
             }
 
-            drow = 0;
+            columnOffset = 0;
         }
 
         // 二つ目の列
-        drow = 0;
+        columnOffset = 0;
 
         for (int i = 0; i < this.height / divide01y - 1; i++)
         {
             for (int j = 0; j < this.width / divide01x; j++)
             {
-                int a = this.height / divide01y;
+                int areasPerColumn = this.height / divide01y;
 
-                this.lord1 = UnityEngine.Random.Range(this.roomInfo[i + drow].room.left, this.roomInfo[i + drow].room.right);
-                for (int k = this.roomInfo[i + drow].room.bottom; k < this.roomInfo[i + drow].area.bottom; k++)
+                this.lord1 = UnityEngine.Random.Range(this.roomInfo[i + columnOffset].room.left, this.roomInfo[i + columnOffset].room.right);
+                for (int k = this.roomInfo[i + columnOffset].room.bottom; k < this.roomInfo[i + columnOffset].area.bottom; k++)
                 {
                     this.map[lord1, k] = 2;
                 }
-                this.lord2 = UnityEngine.Random.Range(this.roomInfo[i + drow + 1].room.left, this.roomInfo[i + drow + 1].room.right);
-                for (int k = this.roomInfo[i + drow + 1].area.top; k < this.roomInfo[i + drow + 1].room.top; k++)
+                this.lord2 = UnityEngine.Random.Range(this.roomInfo[i + columnOffset + 1].room.left, this.roomInfo[i + columnOffset + 1].room.right);
+                for (int k = this.roomInfo[i + columnOffset + 1].area.top; k < this.roomInfo[i + columnOffset + 1].room.top; k++)
                 {
                     this.map[lord2, k] = 2;
                 }
                 for (int k = Mathf.Min(this.lord1, this.lord2); k <= Mathf.Max(this.lord1, this.lord2); k++)
                 {
-                    this.map[k, this.roomInfo[i + drow].area.bottom] = 2;
+                    this.map[k, this.roomInfo[i + columnOffset].area.bottom] = 2;
                 }
 
-                drow = drow + a;
+                columnOffset = columnOffset + areasPerColumn;
             }
 
-            drow = 0;
+            columnOffset = 0;
         }
     }
 
@@ -768,20 +767,20 @@ public class FloorGenerator : RoomInfomation
                     }
 
 
-                    int Temp = UnityEngine.Random.Range(this.roomInfo[loadCount + 1].room.top, this.roomInfo[loadCount + 1].room.bottom);
+                    int lord3 = UnityEngine.Random.Range(this.roomInfo[loadCount + 1].room.top, this.roomInfo[loadCount + 1].room.bottom);
                     for (int i = this.roomInfo[loadCount + 1].area.left; i < this.roomInfo[loadCount + 1].room.left; i++)
                     {
-                        this.map[i, Temp] = 2;
+                        this.map[i, lord3] = 2;
                     }
 
-                    int temp = this.lord1 > this.lord2 ? this.lord1 : this.lord2;
-                    if (temp < Temp)
+                    int maxLord = this.lord1 > this.lord2 ? this.lord1 : this.lord2;
+                    if (maxLord < lord3)
                     {
-                        temp = Temp;
+                        maxLord = lord3;
                     }
 
 
-                    for (int i = this.lord2; i <= temp; i++)
+                    for (int i = this.lord2; i <= maxLord; i++)
                     {
                         this.map[this.roomInfo[this.loadCount - 1].area.right, i] = 2;
                     }
@@ -808,14 +807,14 @@ public class FloorGenerator : RoomInfomation
     /// </summary>
     private void RecordFloor()
     {
-        foreach(RoomInfomation layer in roomInfo)
+        foreach(RoomInfomation info in roomInfo)
         {
-            for (int x = layer.room.left; x < layer.room.right; x++)
+            for (int x = info.room.left; x < info.room.right; x++)
             {
-                for (int y = layer.room.top; y < layer.room.bottom; y++)
+                for (int y = info.room.top; y < info.room.bottom; y++)
                 {
                     // 例外処理
-                    if (layer.NoRoomJugde(this.roomInfo[loadCount]))
+                    if (info.NoRoomJugde(this.roomInfo[loadCount]))
                     {
                         break;
                     }
@@ -830,10 +829,10 @@ public class FloorGenerator : RoomInfomation
     /// </summary>
     protected void RecordUpstar()
     {
-        bool FlagCheck = false;
+        bool isPlaced = false;
         int rnd = UnityEngine.Random.Range(0, this.roomInfo.Count);
 
-        while (!FlagCheck)
+        while (!isPlaced)
         {
             int x = UnityEngine.Random.Range(this.roomInfo[rnd].room.left + 1, this.roomInfo[rnd].room.right - 1);
             int y = UnityEngine.Random.Range(this.roomInfo[rnd].room.top + 1, this.roomInfo[rnd].room.bottom - 1);
@@ -843,7 +842,7 @@ public class FloorGenerator : RoomInfomation
             {
                 this.map[x, y] = 3;
                 this.objectPos[x, y] = 1;
-                FlagCheck = true;
+                isPlaced = true;
             }
                 //それ以外なら
             else
@@ -913,8 +912,8 @@ public class FloorGenerator : RoomInfomation
                         break;
                     // 通路
                     case 2:
-                        GameObject Corridor = (GameObject)Instantiate(this.corridorTile, pos, Quaternion.identity);
-                        Corridor.transform.parent = this.parent.transform;
+                        GameObject corridorObj = (GameObject)Instantiate(this.corridorTile, pos, Quaternion.identity);
+                        corridorObj.transform.parent = this.parent.transform;
                         break;
                     // 上階段
                     case 3:
@@ -937,9 +936,9 @@ public class FloorGenerator : RoomInfomation
     /// </summary>
     protected void ArrangeItem(int floorNumber)
     {
-        int drow = UnityEngine.Random.Range(0,3);
+        int count = UnityEngine.Random.Range(0,3);
 
-        for (int k = 0; k < drow;)
+        for (int k = 0; k < count;)
         {
             int tempx = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.left, this.roomInfo[floorNumber].room.right);
             int tempy = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.top, this.roomInfo[floorNumber].room.bottom);
@@ -967,17 +966,17 @@ public class FloorGenerator : RoomInfomation
     protected void ArrangeAccessoy(int floorNumber)
     {
 
-        int drow;
+        int count;
         if (UnityEngine.Random.Range(0, 3) == 2)
         {
-            drow = UnityEngine.Random.Range(0, 3);
+            count = UnityEngine.Random.Range(0, 3);
         }
         else
         {
-            drow = UnityEngine.Random.Range(0, 2);
+            count = UnityEngine.Random.Range(0, 2);
         }
 
-        for (int k = 0; k < drow; )
+        for (int k = 0; k < count; )
         {
             int tempx = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.left, this.roomInfo[floorNumber].room.right);
             int tempy = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.top, this.roomInfo[floorNumber].room.bottom);
@@ -990,9 +989,9 @@ public class FloorGenerator : RoomInfomation
 
                 Vector3 pos = new Vector3(tempx, tempy, 0);
 
-                GameObject accessoy = (GameObject)Instantiate(this.acceManager.GetRandomResource(), pos, Quaternion.identity);
+                GameObject accessory = (GameObject)Instantiate(this.acceManager.GetRandomResource(), pos, Quaternion.identity);
 
-                accessoy.transform.SetParent(this.accessorys.transform);
+                accessory.transform.SetParent(this.accessorys.transform);
 
                 k++;
             }
@@ -1031,9 +1030,9 @@ public class FloorGenerator : RoomInfomation
     /// </summary>
     protected void ArrangeEnemy(int floorNumber)
     {
-        int drow = UnityEngine.Random.Range(1, 3);
+        int count = UnityEngine.Random.Range(1, 3);
 
-        for (int k = 0; k < drow; )
+        for (int k = 0; k < count; )
         {
             int tempx = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.left + 1, this.roomInfo[floorNumber].room.right - 1);
             int tempy = UnityEngine.Random.Range(this.roomInfo[floorNumber].room.top + 1, this.roomInfo[floorNumber].room.bottom - 1);
@@ -1063,11 +1062,11 @@ public class FloorGenerator : RoomInfomation
 
     public bool IsItemOrAccessory(Vector3 pos)
     {
-        Vector2 pos2D = new Vector2(0, 0);
+        Vector2 direction = new Vector2(0, 0);
         RaycastHit2D hit2D;
         int layerMask = 1 << 11 | 1 << 12;
 
-        hit2D = Physics2D.Raycast(pos, pos2D, 1f, layerMask);
+        hit2D = Physics2D.Raycast(pos, direction, 1f, layerMask);
 
         if(hit2D.collider)
         {

@@ -577,9 +577,9 @@ public class HeroSystem : MonoBehaviour {
     public void AddMoney(int value)
     {
         soundSE((AudioClip)Resources.Load("Sound/SE/moneyDrop"));
-        int money = acceManager.HasAccessoryNumber("Shoes04");
+        int shoesCount = acceManager.HasAccessoryNumber("Shoes04");
         float multi = 1.0f;
-        for(int i = 0;i < money; i++)
+        for(int i = 0;i < shoesCount; i++)
         {
             multi += 0.1f;
         }
@@ -604,25 +604,25 @@ public class HeroSystem : MonoBehaviour {
             return;
         }
 
-        int nature = acceManager.HasAccessoryNumber("Clothes03");
+        int clothesCount = acceManager.HasAccessoryNumber("Clothes03");
         float multi = 1.0f;
-        for (int i = 0; i < nature; i++)
+        for (int i = 0; i < clothesCount; i++)
         {
             multi += 0.2f;
         }
 
-        int heel = (int)(value * multi);
+        int heal = (int)(value * multi);
 
         //回復後のHPがMaxHPを超えるならMaxHPまで、超えなければ回復量に応じてHPを回復
-        if (hp + heel >= MaxHp)
+        if (hp + heal >= MaxHp)
         {
             logSystem.Enqueue("<color=lime>" + (MaxHp - hp) + "</color>の回復", "Log");
             hp = MaxHp;
         }
         else
         {
-            hp = hp + heel;
-            logSystem.Enqueue("<color=lime>" + heel + "</color>の回復", "Log");
+            hp = hp + heal;
+            logSystem.Enqueue("<color=lime>" + heal + "</color>の回復", "Log");
         }
 
         //ステータスコントロールに送る

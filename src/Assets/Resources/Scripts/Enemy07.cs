@@ -56,7 +56,7 @@ public class Enemy07 : EnemySystem {
 
 	private bool CanAssault () {
 		Vector3 target = player.Pos;
-		Vector3 maybe = new Vector3(0, 0, 0);
+		Vector3 facedPos = new Vector3(0, 0, 0);
 
 		if (target == new Vector3 (Pos.x - 1, Pos.y, 0)) {
 			Direct = 0;
@@ -70,20 +70,20 @@ public class Enemy07 : EnemySystem {
 
 		switch (Direct) {
 			case 0 :
-				maybe = new Vector3 (Pos.x - 1, Pos.y, 0);
+				facedPos = new Vector3 (Pos.x - 1, Pos.y, 0);
 				break;
 			case 1 :
-				maybe = new Vector3 (Pos.x + 1, Pos.y, 0);
+				facedPos = new Vector3 (Pos.x + 1, Pos.y, 0);
 				break;
 			case 2 :
-				maybe = new Vector3 (Pos.x, Pos.y + 1, 0);
+				facedPos = new Vector3 (Pos.x, Pos.y + 1, 0);
 				break;
 			case 3 :
-				maybe = new Vector3 (Pos.x, Pos.y - 1, 0);
+				facedPos = new Vector3 (Pos.x, Pos.y - 1, 0);
 				break;
 		}
 		
-		if (target == maybe) {
+		if (target == facedPos) {
 			return true;
 		}
 
@@ -122,41 +122,41 @@ public class Enemy07 : EnemySystem {
 	}
 
 	private void Move () {
-		Vector3 p = player.Pos;
-		Vector3 maybe = Pos;
+		Vector3 playerPos = player.Pos;
+		Vector3 nextPos = Pos;
 		int x = (int)Pos.x;
 		int y = (int)Pos.y;
 
-		if (map [(int)p.x, (int)p.y] == 1 || ((map [(int)p.x, (int)p.y] == 4) && (Mathf.Abs (p.x - Pos.x) <= 5
-			&& Mathf.Abs (p.y - Pos.y) <= 5))) {	// 道またはプレイヤーが視界内なら
+		if (map [(int)playerPos.x, (int)playerPos.y] == 1 || ((map [(int)playerPos.x, (int)playerPos.y] == 4) && (Mathf.Abs (playerPos.x - Pos.x) <= 5
+			&& Mathf.Abs (playerPos.y - Pos.y) <= 5))) {	// 道またはプレイヤーが視界内なら
 
-			int key = Random.Range (0, 2);	// 進める方向をランダムに決める
-			if (p.x == x)	key = 1;
-			else if (p.y == y) key = 0;
+			int choice = Random.Range (0, 2);	// 進める方向をランダムに決める
+			if (playerPos.x == x)	choice = 1;
+			else if (playerPos.y == y) choice = 0;
 
-			switch (key) {
+			switch (choice) {
 				case 0 :
-					if (p.x > x) {
+					if (playerPos.x > x) {
 						if (map [x + 1, y] == 1 || map [x + 1, y] == 4) {
-							maybe.x++;
+							nextPos.x++;
 							Direct = 1;	// 右
 						}
-					} else if (p.x < x) {
+					} else if (playerPos.x < x) {
 						if (map [x - 1, y] == 1 || map [x - 1, y] == 4) {
-							maybe.x--;
+							nextPos.x--;
 							Direct = 0;	// 左
 						}
 					}
 					break;
 				case 1 :
-					if (p.y > y) {
+					if (playerPos.y > y) {
 						if (map [x, y + 1] == 1 || map [x, y + 1] == 4) {
-							maybe.y++;
+							nextPos.y++;
 							Direct = 2;	// 上
 						}
-					} else if (p.y < y) {
+					} else if (playerPos.y < y) {
 						if (map [x, y - 1] == 1 || map [x, y - 1] == 4) {
-							maybe.y--;
+							nextPos.y--;
 							Direct = 3;	// 下
 						}
 					}
@@ -170,14 +170,14 @@ public class Enemy07 : EnemySystem {
 				SetCountdown ();
 			}
 		} else {
-			maybe = RandomMove (map);
+			nextPos = RandomMove (map);
 		}
 
-		while (CanMove (maybe)) {
-			maybe = RandomMove (map);
+		while (CanMove (nextPos)) {
+			nextPos = RandomMove (map);
 		}
 
-		Pos = maybe;
+		Pos = nextPos;
 
 		if ((countdown == 0) && CanAssault () && canAttack && (player.Mode == 1)) {
 			StartCoroutine (MoveAndAttack (Pos));
@@ -187,7 +187,7 @@ public class Enemy07 : EnemySystem {
 	}
 
 	private Vector3 RandomMove(int[,] map) {
-		Vector3 maybe = Pos;
+		Vector3 nextPos = Pos;
 		int x = (int)Pos.x;
 		int y = (int)Pos.y;
 		int random = Random.Range (0, 4);
@@ -195,27 +195,27 @@ public class Enemy07 : EnemySystem {
 		switch (random) {
 			case 0 :
 				if (map [x - 1, y] == 1) {
-					maybe.x--;
+					nextPos.x--;
 				}
 				break;
 			case 1 :
 				if (map [x + 1, y] == 1) {
-					maybe.x++;
+					nextPos.x++;
 				}
 				break;
 			case 2 :
 				if (map [x, y + 1] == 1) {
-					maybe.y++;
+					nextPos.y++;
 				}
 				break;
 			case 3 :
 				if (map [x, y - 1] == 1) {
-					maybe.y--;
+					nextPos.y--;
 				}
 				break;
 		}
 		Direct = random;
-		return maybe;
+		return nextPos;
 	}
 
 	protected IEnumerator MoveAndAttack (Vector3 end) {

@@ -61,9 +61,9 @@ public class Enemy08 : EnemySystem
 
     private void Assault()
     {
-        int distance = (int)(100.0f - Dexterity * 100.0f);
+        int odds = (int)(100.0f - Dexterity * 100.0f);
 
-        if (distance > 0 && Random.Range(0, 100) <= distance)
+        if (odds > 0 && Random.Range(0, 100) <= odds)
         {
             logSystem.Enqueue(MyName + ":攻撃<color=red>失敗</color>", "Log");
             return;
@@ -77,8 +77,8 @@ public class Enemy08 : EnemySystem
         }
         else
         {
-            distance = (int)(Critical * 100.0f);
-            if (Random.Range(0, 100) <= distance)
+            odds = (int)(Critical * 100.0f);
+            if (Random.Range(0, 100) <= odds)
             {
                 logSystem.Enqueue(MyName + ":<color=aqua>急所を狙った!</color>", "Log");
                 soundSE((AudioClip)Resources.Load("Sound/SE/enemy_attack"));

@@ -76,11 +76,11 @@ public class ItemManager : MonoBehaviour
     //アイテムを投げる(投げるアイテムのボタンを押した時に実行される)
     public void Throw(Sprite sprite, string itemName)
     {
-        GameObject a = Instantiate(Resources.Load("GUI/ThrowItem"), new Vector3(player.Pos.x, player.Pos.y, 0f), Quaternion.identity) as GameObject;
+        GameObject thrownItem = Instantiate(Resources.Load("GUI/ThrowItem"), new Vector3(player.Pos.x, player.Pos.y, 0f), Quaternion.identity) as GameObject;
 
-        a.name = itemName;
-        AddComponent(a, a.name);
-        a.GetComponent<SpriteRenderer>().sprite = sprite;
+        thrownItem.name = itemName;
+        AddComponent(thrownItem, thrownItem.name);
+        thrownItem.GetComponent<SpriteRenderer>().sprite = sprite;
     }
 
     //アイテムを一回使う
@@ -330,8 +330,8 @@ public class ItemManager : MonoBehaviour
                 break;
         }
 
-        GameObject a = Instantiate(itemObject, player.Pos, Quaternion.identity) as GameObject;
-        a.transform.SetParent(GameObject.Find("Items").transform);
+        GameObject droppedItem = Instantiate(itemObject, player.Pos, Quaternion.identity) as GameObject;
+        droppedItem.transform.SetParent(GameObject.Find("Items").transform);
 
         //マップ上にアイテムの表示する
         GameObject.Find("MiniMapSystem").GetComponent<MiniMapSystem>().PutItem(player.Pos);

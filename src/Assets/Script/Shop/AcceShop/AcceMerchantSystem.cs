@@ -26,7 +26,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 
 	private bool canChangeAcce;
 
-	private float vote;
+	private float priceRate;
 	
 
 	void Start () {
@@ -52,16 +52,16 @@ public class AcceMerchantSystem : MonoBehaviour {
 
 		currentAccesory = 0;
 
-		vote = 1.0f;
+		priceRate = 1.0f;
 		if(Random.Range(0, 10) == 3) {
 			trade *= 2;
 			logSystem.Enqueue("<color=aqua>ビッグセール実施中!</color>", "Log");
 		}
 		if( Random.Range(0, 15) == 3 ) {
-			vote = 0.8f;
+			priceRate = 0.8f;
 			logSystem.Enqueue("<color=aqua>20%引き実施中!</color>", "Log");
 		} else if(Random.Range(0, 20) == 3) {
-			vote = 1.2f;
+			priceRate = 1.2f;
 			logSystem.Enqueue("<color=aqua>20%増し実施中!</color>", "Log");
 		}
 
@@ -197,7 +197,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 	}
 
 	public void Buy() {
-		if(player.Money - (int)(acceManager.GetPrice(acceObj[currentAccesory]) * vote) < 0) {
+		if(player.Money - (int)(acceManager.GetPrice(acceObj[currentAccesory]) * priceRate) < 0) {
 			logSystem.Enqueue("お金が足りない", "Log");
 			return;
 		}
@@ -223,7 +223,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 	private void Sell() {
 		soundSE((AudioClip)Resources.Load("Sound/SE/moneyDrop") );
 		logSystem.Enqueue(acceName.text + "を購入", "Log");
-		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * vote);
+		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * priceRate);
 		acceManager.PickUp();
 		
 		Stock(currentAccesory);
@@ -232,7 +232,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 
 	private void Sell(int num) {
 		logSystem.Enqueue(acceName.text + "を購入", "Log");
-		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * vote);
+		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * priceRate);
 		acceManager.PickUp(num);
 		
 		Stock(currentAccesory);
@@ -241,7 +241,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 
 	private void SellExchange() {
 		logSystem.Enqueue(acceName.text + "を購入", "Log");
-		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * vote);
+		player.Money -= (int)(acceManager.GetPrice(acceObj[currentAccesory]) * priceRate);
 		acceManager.Exchange(mainCanvas.GetCurrentAccessory());
 		
 		Stock(currentAccesory);
@@ -272,7 +272,7 @@ public class AcceMerchantSystem : MonoBehaviour {
 		acceName.text = acceManager.GetAcceName(acceObj[currentAccesory]);
 		explanation.text = acceManager.GetDescription(acceObj[currentAccesory]);
 		page.text = (currentAccesory + 1) + "/" + maxNum;
-		price.text = ((int)(acceManager.GetPrice(acceObj[currentAccesory]) * vote)).ToString();
+		price.text = ((int)(acceManager.GetPrice(acceObj[currentAccesory]) * priceRate)).ToString();
 		acceManager.Copy(acceObj[currentAccesory].gameObject);	
 	}
 

@@ -23,7 +23,7 @@ public class ItemMerchantSystem : MonoBehaviour {
 	private Player player;
 	private Vector3 myPos;
 
-	private float vote;
+	private float priceRate;
 	
 	// Use this for initialization
 	void Start () {
@@ -47,16 +47,16 @@ public class ItemMerchantSystem : MonoBehaviour {
 
 		currentItem = 0;
 		
-		vote = 1.0f;
+		priceRate = 1.0f;
 		if(Random.Range(0, 10) == 3) {
 			trade *= 2;
 			logSystem.Enqueue("<color=aqua>ビッグセール実施中!</color>", "Log");
 		}
 		if( Random.Range(0, 15) == 3 ) {
-			vote = 0.8f;
+			priceRate = 0.8f;
 			logSystem.Enqueue("<color=aqua>20%引き実施中!</color>", "Log");
 		} else if(Random.Range(0, 20) == 3) {
-			vote = 1.2f;
+			priceRate = 1.2f;
 			logSystem.Enqueue("<color=aqua>20%増し実施中!</color>", "Log");
 		}
 		
@@ -86,10 +86,10 @@ public class ItemMerchantSystem : MonoBehaviour {
 		for (int i = 0; i < maxNum; i++) {
 			Vector3 vector = new Vector3(100.0f, 100.0f, 0.0f);
 			
-			GameObject instanceAcce = (GameObject)Instantiate(itemManager.GetResource(itemNum[i]), vector, Quaternion.identity);
-			instanceAcce.gameObject.transform.parent = this.transform;
+			GameObject instanceItem = (GameObject)Instantiate(itemManager.GetResource(itemNum[i]), vector, Quaternion.identity);
+			instanceItem.gameObject.transform.parent = this.transform;
 			
-			itemObj.Add(instanceAcce);
+			itemObj.Add(instanceItem);
 			
 		}
 	}
@@ -137,12 +137,12 @@ public class ItemMerchantSystem : MonoBehaviour {
 	private void Stock(int num) {
 		Vector3 vector = new Vector3(100.0f, 100.0f, 0.0f);
 		
-		GameObject instanceAcce = (GameObject)Instantiate(itemManager.GetResource(itemNum[num]), vector, Quaternion.identity);
-		instanceAcce.gameObject.transform.parent = this.transform;
+		GameObject instanceItem = (GameObject)Instantiate(itemManager.GetResource(itemNum[num]), vector, Quaternion.identity);
+		instanceItem.gameObject.transform.parent = this.transform;
 		// 続けて買えるように、すぐにCopyできる名前にする
-		instanceAcce.name = itemManager.GetResource(itemNum[num]).name;
+		instanceItem.name = itemManager.GetResource(itemNum[num]).name;
 		
-		itemObj[num] = instanceAcce;
+		itemObj[num] = instanceItem;
 	}
 	
 	private bool CanSell() {
@@ -172,7 +172,7 @@ public class ItemMerchantSystem : MonoBehaviour {
 	}
 	
 	public void Buy() {
-		if(player.Money - (int)(itemManager.GetPrice(itemObj[currentItem]) * vote) < 0) {
+		if(player.Money - (int)(itemManager.GetPrice(itemObj[currentItem]) * priceRate) < 0) {
 			logSystem.Enqueue("お金が足りない", "Log");
 			return;
 		}
@@ -189,7 +189,7 @@ public class ItemMerchantSystem : MonoBehaviour {
 	private void Sell() {
 		soundSE((AudioClip)Resources.Load("Sound/SE/moneyDrop") );
 		logSystem.Enqueue(itemName.text + "を購入", "Log");
-		player.Money -= (int)(itemManager.GetPrice(itemObj[currentItem]) * vote);
+		player.Money -= (int)(itemManager.GetPrice(itemObj[currentItem]) * priceRate);
 		itemManager.PickUp();
 		
 		Stock(currentItem);
@@ -220,7 +220,7 @@ public class ItemMerchantSystem : MonoBehaviour {
 		itemName.text = itemManager.GetItemName(itemObj[currentItem]);
 		explanation.text = itemManager.GetDescription(itemObj[currentItem]);
 		page.text = (currentItem + 1) + "/" + maxNum;
-		price.text = ((int)(itemManager.GetPrice(itemObj[currentItem]) * vote)).ToString();
+		price.text = ((int)(itemManager.GetPrice(itemObj[currentItem]) * priceRate)).ToString();
 		itemManager.Copy(itemObj[currentItem].gameObject);	
 	}
 	

@@ -63,9 +63,9 @@ public class Tool07 : AcceSystem {
             GameObject enemy = hit2d.collider.gameObject;
             Vector2 enemyPos = new Vector2(0, 0);
             while (true) {
-                int width = Random.Range(0, floorGenerator.RoomInfo.Count);
-                enemyPos.x = Random.Range(floorGenerator.RoomInfo[width].room.left, floorGenerator.RoomInfo[width].room.right);
-                enemyPos.y = Random.Range(floorGenerator.RoomInfo[width].room.top, floorGenerator.RoomInfo[width].room.bottom);
+                int roomNumber = Random.Range(0, floorGenerator.RoomInfo.Count);
+                enemyPos.x = Random.Range(floorGenerator.RoomInfo[roomNumber].room.left, floorGenerator.RoomInfo[roomNumber].room.right);
+                enemyPos.y = Random.Range(floorGenerator.RoomInfo[roomNumber].room.top, floorGenerator.RoomInfo[roomNumber].room.bottom);
 
                 hit2d = Physics2D.Raycast(enemyPos, pos, 1, layerMask);
                 if (hit2d.collider && !Physics2D.Raycast(enemyPos, pos, 1, 1 << 13).collider && (Vector3)enemyPos != player.Pos) {

@@ -79,7 +79,7 @@ public class PlayerExperienceSystem : MonoBehaviour {
 
 		//現在のレベルと一つ先のレベルアップ幅の平均
 		beforeExp = nextExp;
-		plusExp = (int)(((beforePlusExp + addLevelPlusExp) / 2));
+		plusExp = (int)((beforePlusExp + addLevelPlusExp) / 2);
 
 		//次のレベルアップ
 		nextExp += plusExp;

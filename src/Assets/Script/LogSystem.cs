@@ -130,7 +130,7 @@ public class LogSystem : MonoBehaviour {
 
     public void FinishQuestion()
     {
-        log[(log.Count - 1)].name = "Log";
+        log[log.Count - 1].name = "Log";
     }
 
     //指定された長さだけログを移動させる

@@ -139,7 +139,7 @@ public class Enemy08 : EnemySystem
                     }
                     break;
             }
-            if (countdown == 0f) canAttack = true;
+            if (countdown == 0) canAttack = true;
             if (countdown != 0)
             {
                 countdown -= 1;

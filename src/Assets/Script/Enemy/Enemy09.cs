@@ -155,7 +155,7 @@ public class Enemy09 : EnemySystem
                     }
                     break;
             }
-            if (countdown == 0f) canAttack = true;
+            if (countdown == 0) canAttack = true;
             if (countdown != 0)
             {
                 countdown -= 1;

@@ -130,7 +130,7 @@ public class Enemy10 : EnemySystem
                     }
                     break;
             }
-            if (countdown == 0f) canAttack = true;
+            if (countdown == 0) canAttack = true;
             if (countdown != 0)
             {
                 countdown -= 1;

@@ -17,7 +17,7 @@ public abstract class WeaponSystem : MonoBehaviour {
 	}
 
 	public void SetDirect() {
-		GetComponent<Animator>().SetInteger("Direct", (int)player.Direct);
+		GetComponent<Animator>().SetInteger("Direct", player.Direct);
 	}
 
 	public void contactEnemy() {

@@ -34,7 +34,7 @@ public class Tool01 : AcceSystem {
         }
 
         Vector2 pos;
-        Vector2 playerPos = (Vector2)player.Pos;
+        Vector2 playerPos = player.Pos;
 
         // 向きに合わせて処理する座標の変更
         switch (player.Direct) {

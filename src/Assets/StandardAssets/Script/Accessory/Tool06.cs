@@ -35,7 +35,7 @@ public class Tool06 : AcceSystem {
         player.Mode = 0;
 
         Vector2 pos;
-        Vector2 playerPos = (Vector2)player.Pos;
+        Vector2 playerPos = player.Pos;
 
         switch (player.Direct) {
             // 左方向

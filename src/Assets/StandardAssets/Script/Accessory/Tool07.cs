@@ -33,7 +33,7 @@ public class Tool07 : AcceSystem {
         useCount++;
 
         Vector2 pos;
-        Vector2 playerPos = (Vector2)player.Pos;
+        Vector2 playerPos = player.Pos;
 
         // 向きに合わせた座標位置の変更
         switch (player.Direct) {

@@ -167,25 +167,25 @@ public class Player : HeroSystem
 
 		//向きのみ変更入力
 		if (key.shift () && key.aDown ()) {
-			Direct = 0;
+			Direct = MD.Direction.LEFT;
 			if (isConfusion) {
 				Direct = Random.Range (0, 4);
 			}
 			GetComponent<Animator> ().SetInteger ("StayDirect", Direct);
 		} else if (key.shift () && key.dDown ()) {
-			Direct = 1;
+			Direct = MD.Direction.RIGHT;
 			if (isConfusion) {
 				Direct = Random.Range (0, 4);
 			}
 			GetComponent<Animator> ().SetInteger ("StayDirect", Direct);
 		} else if (key.shift () && key.wDown ()) {
-			Direct = 2;
+			Direct = MD.Direction.UP;
 			if (isConfusion) {
 				Direct = Random.Range (0, 4);
 			}
 			GetComponent<Animator> ().SetInteger ("StayDirect", Direct);
 		} else if (key.shift () && key.sDown ()) {
-			Direct = 3;
+			Direct = MD.Direction.DOWN;
 			if (isConfusion) {
 				Direct = Random.Range (0, 4);
 			}
@@ -194,7 +194,7 @@ public class Player : HeroSystem
 
 		//方向と移動入力
 		if (!key.shift () && key.a () && canWalk) {
-			Direct = 0;
+			Direct = MD.Direction.LEFT;
 			if (isConfusion) {
 				ConfusionDirect ();
 			}
@@ -202,7 +202,7 @@ public class Player : HeroSystem
 				move = true;
 			}
 		} else if (!key.shift () && key.d () && canWalk) {
-			Direct = 1;
+			Direct = MD.Direction.RIGHT;
 			if (isConfusion) {
 				ConfusionDirect ();
 			}
@@ -210,7 +210,7 @@ public class Player : HeroSystem
 				move = true;
 			}
 		} else if (!key.shift () && key.w () && canWalk) {
-			Direct = 2;
+			Direct = MD.Direction.UP;
 			if (isConfusion) {
 				ConfusionDirect ();
 			}
@@ -218,7 +218,7 @@ public class Player : HeroSystem
 				move = true;
 			}
 		} else if (!key.shift () && key.s () && canWalk) {
-			Direct = 3;
+			Direct = MD.Direction.DOWN;
 			if (isConfusion) {
 				ConfusionDirect ();
 			}
@@ -265,25 +265,25 @@ public class Player : HeroSystem
 
 		switch (direct) 
 		{
-		case 0:
+		case MD.Direction.LEFT:
 			{
 				pos.x -= 1;
 			}
 			break;
 
-		case 1:
+		case MD.Direction.RIGHT:
 			{
 				pos.x += 1;
 			}
 			break;
 
-		case 2:
+		case MD.Direction.UP:
 			{
 				pos.y += 1;
 			}
 			break;
 
-		case 3:
+		case MD.Direction.DOWN:
 			{
 				pos.y -= 1;
 			}

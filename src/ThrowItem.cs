@@ -13,16 +13,16 @@ public class ThrowItem : MonoBehaviour {
 		Vector3 pos = new Vector3(player.Pos.x,player.Pos.y,0);
 		switch(player.Direct)
 		{
-		case 0:
+		case MD.Direction.LEFT:
 			pos.x -= player.ThrowPower;
 			break;
-		case 1:
+		case MD.Direction.RIGHT:
 			pos.x += player.ThrowPower;
 			break;
-		case 2:
+		case MD.Direction.UP:
 			pos.y += player.ThrowPower;
 			break;
-		case 3:
+		case MD.Direction.DOWN:
 			pos.y -= player.ThrowPower;
 			break;
 		}

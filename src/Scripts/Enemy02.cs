@@ -50,25 +50,25 @@ public class Enemy02 : EnemySystem
 		Vector3 playerPos = this.player.Pos;
 		Vector3 pos = new Vector3 (0, 0, 0);
 		if (playerPos == new Vector3 (Pos.x - 1, Pos.y, 0))
-			Direct = 0;
+			Direct = WEST;
 		else if (playerPos == new Vector3 (Pos.x + 1, Pos.y, 0))
-			Direct = 1;
+			Direct = EAST;
 		else if (playerPos == new Vector3 (Pos.x, Pos.y + 1, 0))
-			Direct = 2;
+			Direct = NORTH;
 		else if (playerPos == new Vector3 (Pos.x, Pos.y - 1, 0))
-			Direct = 3;
+			Direct = SOUTH;
 
 		switch (Direct) {
-		case 0:
+		case WEST:
 			pos = new Vector3 (Pos.x - 1, Pos.y, 0);
 			break;
-		case 1:
+		case EAST:
 			pos = new Vector3 (Pos.x + 1, Pos.y, 0);
 			break;
-		case 2:
+		case NORTH:
 			pos = new Vector3 (Pos.x, Pos.y + 1, 0);
 			break;
-		case 3:
+		case SOUTH:
 			pos = new Vector3 (Pos.x, Pos.y - 1, 0);
 			break;
 		}
@@ -123,12 +123,12 @@ public class Enemy02 : EnemySystem
 				if (playerPos.x > x) {
 					if (map [x + 1, y] == 1 || map [x + 1, y] == 4) {
 						pos.x++;
-						Direct = 1;
+						Direct = EAST;
 					}
 				} else if (playerPos.x < x) {
 					if (map [x - 1, y] == 1 || map [x - 1, y] == 4) {
 						pos.x--;
-						Direct = 0;
+						Direct = WEST;
 					}
 				}
 				break;
@@ -136,12 +136,12 @@ public class Enemy02 : EnemySystem
 				if (playerPos.y > y) {
 					if (map [x, y + 1] == 1 || map [x, y + 1] == 4) {
 						pos.y++;
-						Direct = 2;
+						Direct = NORTH;
 					}
 				} else if (playerPos.y < y) {
 					if (map [x, y - 1] == 1 || map [x, y - 1] == 4) {
 						pos.y--;
-						Direct = 3;
+						Direct = SOUTH;
 					}
 				}
 				break;
@@ -181,22 +181,22 @@ public class Enemy02 : EnemySystem
 		int value = Random.Range (0, 4);
 		
 		switch (value) {
-		case 0:
+		case WEST:
 			//左方向　移動先に壁があるなら移動しない
 			if (map [x - 1, y] == 1)
 				pos.x--;
 			break;
-		case 1:
+		case EAST:
 			//右方向
 			if (map [x + 1, y] == 1)
 				pos.x++;	
 			break;
-		case 2:
+		case NORTH:
 			//上方向
 			if (map [x, y + 1] == 1)
 				pos.y++;	
 			break;
-		case 3:
+		case SOUTH:
 			//下方向
 			if (map [x, y - 1] == 1)
 				pos.y--;

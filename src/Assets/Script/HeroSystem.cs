@@ -131,7 +131,7 @@ public class HeroSystem : MonoBehaviour {
         throwPower = 1;
 
         //向きの初期化
-        direct = 3;
+        direct = MD.Direction.DOWN;
 
         stress = 0;
 

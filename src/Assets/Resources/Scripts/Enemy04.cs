@@ -58,26 +58,26 @@ public class Enemy04 : EnemySystem {
 		Vector3 facedPos = new Vector3 (0, 0, 0);
 
 		if (target == new Vector3 (Pos.x - 1, Pos.y, 0)) {
-			Direct = 0;
+			Direct = WEST;
 		} else if (target == new Vector3 (Pos.x + 1, Pos.y, 0)) {
-			Direct = 1;
+			Direct = EAST;
 		} else if (target == new Vector3 (Pos.x, Pos.y + 1, 0)) {
-			Direct = 2;
+			Direct = NORTH;
 		} else if (target == new Vector3 (Pos.x, Pos.y - 1, 0)) {
-			Direct = 3;
+			Direct = SOUTH;
 		}
 
 		switch (Direct) {
-			case 0 :
+			case WEST:
 				facedPos = new Vector3 (Pos.x - 1, Pos.y, 0);
 				break;
-			case 1 :
+			case EAST:
 				facedPos = new Vector3 (Pos.x + 1, Pos.y, 0);
 				break;
-			case 2 :
+			case NORTH:
 				facedPos = new Vector3 (Pos.x, Pos.y + 1, 0);
 				break;
-			case 3 :
+			case SOUTH:
 				facedPos = new Vector3 (Pos.x, Pos.y - 1, 0);
 				break;
 		}
@@ -142,12 +142,12 @@ public class Enemy04 : EnemySystem {
 					if (playerPos.x > x) {
 						if (map [x + 1, y] == 1 || map [x + 1, y] == 4) {
 							nextPos.x++;
-							Direct = 1;	// 右
+							Direct = EAST;	// 右
 						}
 					} else if (playerPos.x < x) {
 						if (map [x - 1, y] == 1 || map [x - 1, y] == 4) {
 							nextPos.x--;
-							Direct = 0;	// 左
+							Direct = WEST;	// 左
 						}
 					}
 					break;
@@ -155,12 +155,12 @@ public class Enemy04 : EnemySystem {
 					if (playerPos.y > y) {
 						if (map [x, y + 1] == 1 || map [x, y + 1] == 4) {
 							nextPos.y++;
-							Direct = 2;	// 上
+							Direct = NORTH;	// 上
 						}
 					} else if (playerPos.y < y) {
 						if (map [x, y - 1] == 1 || map [x, y - 1] == 4) {
 							nextPos.y--;
-							Direct = 3;	// 下
+							Direct = SOUTH;	// 下
 						}
 					}
 					break;
@@ -196,22 +196,22 @@ public class Enemy04 : EnemySystem {
 		int random = Random.Range (0, 4);
 
 		switch (random) {
-			case 0 :
+			case WEST:
 				if (map [x - 1, y] == 1) {
 					nextPos.x--;
 				}
 				break;
-			case 1 :
+			case EAST:
 				if (map [x + 1, y] == 1) {
 					nextPos.x++;
 				}
 				break;
-			case 2 :
+			case NORTH:
 				if (map [x, y + 1] == 1) {
 					nextPos.y++;
 				}
 				break;
-			case 3 :
+			case SOUTH:
 				if (map [x, y - 1] == 1) {
 					nextPos.y--;
 				}

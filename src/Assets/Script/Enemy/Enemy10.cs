@@ -162,25 +162,25 @@ public class Enemy10 : EnemySystem
         int rnd = Random.Range(0, 4);
         switch (rnd)
         {
-            case 0:
+            case WEST:
                 if (map[posX - 1, posY] == 1)
                 {
                     nextPos.x -= 1.0f;
                 }
                 break;
-            case 1:
+            case EAST:
                 if (map[posX + 1, posY] == 1)
                 {
                     nextPos.x += 1.0f;
                 }
                 break;
-            case 2:
+            case NORTH:
                 if (map[posX, posY + 1] == 1)
                 {
                     nextPos.y += 1.0f;
                 }
                 break;
-            case 3:
+            case SOUTH:
                 if (map[posX, posY - 1] == 1)
                 {
                     nextPos.y -= 1.0f;

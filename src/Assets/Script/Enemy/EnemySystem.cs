@@ -4,10 +4,10 @@ using System.Collections;
 public class EnemySystem : MonoBehaviour
 {
     //向き(プレイヤーのDirectと同じ)
-    public const int WEST = 0;
-    public const int EAST = 1;
-    public const int NORTH = 2;
-    public const int SOUTH = 3;
+    public const int WEST = MD.Direction.LEFT;
+    public const int EAST = MD.Direction.RIGHT;
+    public const int NORTH = MD.Direction.UP;
+    public const int SOUTH = MD.Direction.DOWN;
 
     protected Player player;
     protected LogSystem logSystem;

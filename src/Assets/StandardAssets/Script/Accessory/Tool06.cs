@@ -39,19 +39,19 @@ public class Tool06 : AcceSystem {
 
         switch (player.Direct) {
             // 左方向
-            case 0:
+            case MD.Direction.LEFT:
                 playerPos.x++;
                 break;
             // 右方向
-            case 1:
+            case MD.Direction.RIGHT:
                 playerPos.x--;
                 break;
             // 上方向
-            case 2:
+            case MD.Direction.UP:
                 playerPos.y--;
                 break;
             // 下方向
-            case 3:
+            case MD.Direction.DOWN:
                 playerPos.y++;
                 break;
         }

@@ -38,19 +38,19 @@ public class Tool07 : AcceSystem {
         // 向きに合わせた座標位置の変更
         switch (player.Direct) {
             // 左方向
-            case 0:
+            case MD.Direction.LEFT:
                 playerPos.x--;
                 break;
             // 右方向
-            case 1:
+            case MD.Direction.RIGHT:
                 playerPos.x++;
                 break;
             // 上方向
-            case 2:
+            case MD.Direction.UP:
                 playerPos.y++;
                 break;
             // 下方向
-            case 3:
+            case MD.Direction.DOWN:
                 playerPos.y--;
                 break;
         }

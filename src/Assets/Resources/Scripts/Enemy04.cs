@@ -9,20 +9,20 @@ public class Enemy04 : EnemySystem {
 
 	// Use this for initialization
 	void Start () {
-		format ("enemy04", 		// 名前→格納場所
-				16,					// レベル   
-				16,					// 攻撃力
-				10,				// 防御力
-				4,					// HP
-				0.95f,				// 敏捷さ
-				0.2f,				// クリティカル率
+		format ("enemy04", 		// 名前
+				16,					// HP
+				16,					// 最大HP
+				10,				// 攻撃力
+				4,					// 防御力
+				0.95f,				// 命中率
 				0.2f,				// 回避率
+				0.2f,				// クリティカル率
 				1.3f,				// クリティカルダメージ
-				10,					// 投擲攻撃
-				11,					// 投擲防御
-				80,					// 最大HP
+				10,					// お金
+				11,					// 経験値
+				80,					// 運
 				this.transform.position,	// 位置
-				5);		// 識別番号
+				5);		// 攻撃までの歩数
 
 		name = "Enemy04";
 		map = floorGenerator.Map;

@@ -10,20 +10,20 @@ public class Enemy05 : EnemySystem {
 
 	// Use this for initialization
 	void Start () {
-		format ("enemy05", 		// 名前→格納場所
-				14,					// レベル   
-				14,					// 攻撃力
-				9,				// 防御力
-				5,					// HP
-				0.95f,				// 敏捷さ
-				0.2f,				// クリティカル率
+		format ("enemy05", 		// 名前
+				14,					// HP
+				14,					// 最大HP
+				9,				// 攻撃力
+				5,					// 防御力
+				0.95f,				// 命中率
 				0.2f,				// 回避率
+				0.2f,				// クリティカル率
 				1.3f,				// クリティカルダメージ
-				15,					// 投擲攻撃
-				12,					// 投擲防御
-				90,					// 最大HP
+				15,					// お金
+				12,					// 経験値
+				90,					// 運
 				this.transform.position,	// 位置
-				3);		// 識別番号
+				3);		// 攻撃までの歩数
 
 		name = "Enemy05";
 		map = floorGenerator.Map;

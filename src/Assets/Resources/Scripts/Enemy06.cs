@@ -9,20 +9,20 @@ public class Enemy06 : EnemySystem {
 
 	// Use this for initialization
 	void Start () {
-		format ("enemy06", 		// 名前→格納場所
-				15,					// レベル   
-				15,					// 攻撃力
-				10,				// 防御力
-				7,					// HP
-				0.95f,				// 敏捷さ
-				0.2f,				// クリティカル率
+		format ("enemy06", 		// 名前
+				15,					// HP
+				15,					// 最大HP
+				10,				// 攻撃力
+				7,					// 防御力
+				0.95f,				// 命中率
 				0.2f,				// 回避率
+				0.2f,				// クリティカル率
 				1.3f,				// クリティカルダメージ
-				15,					// 投擲攻撃
-				12,					// 投擲防御
-				85,					// 最大HP
+				15,					// お金
+				12,					// 経験値
+				85,					// 運
 				this.transform.position,	// 位置
-				6);		// 識別番号
+				6);		// 攻撃までの歩数
 
 		name = "Enemy06";
 		map = floorGenerator.Map;

@@ -10,20 +10,20 @@ public class Enemy07 : EnemySystem {
 
 	// Use this for initialization
 	void Start () {
-		format ("enemy07", 		// 名前→格納場所
-				17,					// レベル   
-				17,					// 攻撃力
-				9,				// 防御力
-				8,					// HP
-				0.95f,				// 敏捷さ
-				0.2f,				// クリティカル率
+		format ("enemy07", 		// 名前
+				17,					// HP
+				17,					// 最大HP
+				9,				// 攻撃力
+				8,					// 防御力
+				0.95f,				// 命中率
 				0.2f,				// 回避率
+				0.2f,				// クリティカル率
 				1.3f,				// クリティカルダメージ
-				15,					// 投擲攻撃
-				13,					// 投擲防御
-				70,					// 最大HP
+				15,					// お金
+				13,					// 経験値
+				70,					// 運
 				this.transform.position,	// 位置
-				7);		// 識別番号
+				7);		// 攻撃までの歩数
 
 		name = "Enemy07";
 		map = floorGenerator.Map;

@@ -373,9 +373,9 @@ public class FloorGenerator : RoomInfomation
         DivideMethod01(tempClone2, false);
     }
 
-    public void DivideMethod01(RoomInfomation RmInfo, bool f)
+    public void DivideMethod01(RoomInfomation RmInfo, bool fromLast)
     {
-        if (f)
+        if (fromLast)
         {
             RmInfo = Copy(roomInfo);
         }

@@ -5,196 +5,84 @@ public class KeyControllor : MonoBehaviour
     //キーを押したらtrue
     public bool aDown()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.A))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.A);
     }
 
     public bool dDown()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.D))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.D);
     }
 
     public bool wDown()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.W))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.W);
     }
 
     public bool sDown()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.S))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.S);
     }
 
     //キーを押してる間はtrue
     public bool a()
     {
-        bool press = false;
-
-        if (Input.GetKey(KeyCode.A))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKey(KeyCode.A);
     }
 
     public bool d()
     {
-        bool press = false;
-
-        if (Input.GetKey(KeyCode.D))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKey(KeyCode.D);
     }
 
     public bool w()
     {
-        bool press = false;
-
-        if (Input.GetKey(KeyCode.W))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKey(KeyCode.W);
     }
 
     public bool s()
     {
-        bool press = false;
-
-        if (Input.GetKey(KeyCode.S))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKey(KeyCode.S);
     }
 
     //キーを離したらtrue
     public bool aUp()
     {
-        bool press = false;
-
-        if (Input.GetKeyUp(KeyCode.A))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyUp(KeyCode.A);
     }
 
     public bool dUp()
     {
-        bool press = false;
-
-        if (Input.GetKeyUp(KeyCode.D))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyUp(KeyCode.D);
     }
 
     public bool wUp()
     {
-        bool press = false;
-
-        if (Input.GetKeyUp(KeyCode.W))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyUp(KeyCode.W);
     }
 
     public bool sUp()
     {
-        bool press = false;
-
-        if (Input.GetKeyUp(KeyCode.S))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyUp(KeyCode.S);
     }
 
     public bool p()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.P))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.P);
     }
 
     public bool o()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.O))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.O);
     }
 
     public bool enter()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.Return))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.Return);
     }
 
     public bool back()
     {
-        bool press = false;
-
-        if (Input.GetKeyDown(KeyCode.Backspace))
-        {
-            press = true;
-        }
-
-        return press;
+        return Input.GetKeyDown(KeyCode.Backspace);
     }
 
     public bool zDown()
